@@ -13,7 +13,7 @@ public class MyAdManager : MonoBehaviour
     public int numberOfLauchBeforeAdvert;           //SET WHEN THE ADD HAS TO BE DISPLAYED
     public StreamVideo SV;
     public StreamVideo SVLandscape;
-    private string dataUrl = "http://ads.example/AppRedirects/newVideoLink.php";         //set the appropriate data url
+    public string dataUrl = "http://ads.example/AppRedirects/newVideoLink.php";         //set the appropriate data url
     private string[] arrData = new string[5];
     private string gameNameBeingAdvertised = string.Empty;
     private string gameUrlBeingAdvertisediOS = string.Empty;

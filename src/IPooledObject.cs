@@ -1,0 +1,4 @@
+public interface IPooledObject
+{
+	void OnObjectSpawnedUsingPool(int obstacleNumber);
+}

@@ -1,0 +1,1 @@
+https://apps.example/ios/other-game+Other Game+https://videos.example/other-game-advert.mp4+https://apps.example/android/other-game+horizontal
