@@ -46,8 +46,11 @@ public class GameObject : Object
 	{
 		T c = new T { gameObject = this };
 		components.Add(c);
-		(c as MonoBehaviour)?.Send("Awake");
-		if (c is MonoBehaviour b && activeInHierarchy) b.Send("OnEnable");
+		if (c is MonoBehaviour b)
+		{
+			b.Send("Awake");
+			if (activeInHierarchy) b.Send("OnEnable");
+		}
 		return c;
 	}
 

@@ -44,15 +44,19 @@ public class JobTests
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
-		HttpListener listener = new HttpListener();
-		listener.Prefixes.Add("http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/");
+		string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
 		probe.Stop();
-		if (line != null) listener.Start();
-		if (line != null) listener.GetContextAsync().ContinueWith(context => context.Result.Response.Close(Encoding.UTF8.GetBytes(line), false));
+		if (line != null)
+		{
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add(url);
+			listener.Start();
+			listener.GetContextAsync().ContinueWith(context => context.Result.Response.Close(Encoding.UTF8.GetBytes(line), false));
+		}
 		MyAdManager advert = Add<MyAdManager>();
 		advert.sceneNameToLoadNext = "Next";
 		advert.currentGameName = "This Game";
-		foreach (string prefix in listener.Prefixes) advert.dataUrl = prefix;
+		advert.dataUrl = url;
 		advert.SV = Add<VideoPlayer>().gameObject.AddComponent<StreamVideo>();
 		advert.SVLandscape = Add<VideoPlayer>().gameObject.AddComponent<StreamVideo>();
 		return advert;
