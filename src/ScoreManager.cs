@@ -63,7 +63,7 @@ public class ScoreManager : MonoBehaviour
     {
 		int
 			existingScore = getHighScore();
-		existingScore += scoreToSet;
+		existingScore = Mathf.Max(existingScore, scoreToSet);
 		PlayerPrefs.SetInt ("HSRapidFall", existingScore);
 		//Report score to the leaderboard.
 		Leaderboard.reportScore(existingScore, Leaderboard.staticLeaderboardIdForScore);

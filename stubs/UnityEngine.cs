@@ -177,6 +177,7 @@ public static class Mathf
 {
 	public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 	public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
+	public static int Max(int a, int b) => Math.Max(a, b);
 }
 
 public static class Application

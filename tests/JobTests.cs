@@ -129,7 +129,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void GameOverAddsTheScoreToTheReportedTotal()
+	public void GameOverKeepsTheBestScore()
 	{
 		Platforms().currentLevel = 2;
 		PlayerPrefs.SetInt("HSRapidFall", 10);
@@ -138,9 +138,12 @@ public class JobTests
 		score.GOHighScoreLabel = Add<Text>();
 		score.score = 5;
 		score.setGameOverScoreLabels();
-		Assert.Equal(15, Social.reportedScores[Leaderboard.staticLeaderboardIdForScore]);
+		Assert.Equal(10, Social.reportedScores[Leaderboard.staticLeaderboardIdForScore]);
 		Assert.Equal("Level 3", score.currentGOLabel.text);
-		Assert.Equal("15", score.GOHighScoreLabel.text);
+		Assert.Equal("10", score.GOHighScoreLabel.text);
+		score.score = 12;
+		score.setGameOverScoreLabels();
+		Assert.Equal("12", score.GOHighScoreLabel.text);
 	}
 
 	[Fact]
