@@ -29,9 +29,3 @@ namespace UnityEngine.Video
 		}
 	}
 }
-
-namespace UnityEngine.Advertisements
-{
-	// The ad service is not rebuilt: nothing in it is called.
-	public static class Advertisement { }
-}
