@@ -22,10 +22,10 @@ public class MyAdManager : MonoBehaviour
 
     void Start()
     {
-        int x = PlayerPrefs.GetInt("numberOfLauchBeforeAdvert", 0);	//0 is the default value in the above parantheses when there is nothing so reads '0'
-        x++;
-        PlayerPrefs.SetInt("numberOfLauchBeforeAdvert",x);
-        if(x>numberOfLauchBeforeAdvert)
+        int launchCount = PlayerPrefs.GetInt("numberOfLauchBeforeAdvert", 0);	//0 is the default value in the above parantheses when there is nothing so reads '0'
+        launchCount++;
+        PlayerPrefs.SetInt("numberOfLauchBeforeAdvert",launchCount);
+        if(launchCount>numberOfLauchBeforeAdvert)
         {
             GetText();
         }
@@ -62,8 +62,7 @@ public class MyAdManager : MonoBehaviour
 
     void createDataArrayFromResponse(string str)
     {
-        string[] tempStrArr = new string[5];
-        tempStrArr = (str ?? string.Empty).Split("+"[0]);
+        string[] tempStrArr = (str ?? string.Empty).Split("+"[0]);
         if (tempStrArr.Length < arrData.Length)
         {
             Debug.LogError("[TestWWWScene] [createDataArrayFromResponse] unexpected response format");
@@ -74,7 +73,7 @@ public class MyAdManager : MonoBehaviour
         {
             arrData[i] = tempStrArr[i];
         }
-        if (currentGameName == arrData[1] || PlayerPrefs.GetInt(arrData[1],0) == 1 || PlayerPrefs.GetInt(arrData[1],0) == 1)
+        if (currentGameName == arrData[1] || PlayerPrefs.GetInt(arrData[1],0) == 1)
         {
             Invoke("loadTheNextScene", 0);
         }
