@@ -5,7 +5,7 @@ public class FadeCircleMaterialHandler : MonoBehaviour
 	void OnEnable()
 	{
 		
-		gameObject.transform.GetComponent<SpriteRenderer>().color = (PlatformMaterialHolder.instance.getCurrentColor());
+		gameObject.transform.GetComponent<SpriteRenderer>().color = PlatformMaterialHolder.instance.getCurrentColor();
 
 		
 	}

@@ -39,7 +39,7 @@ public class ScoreManager : MonoBehaviour
 
     public void increaseScore()
     {
-        score = score + (multiplier);
+        score = score + multiplier;
         updateScoreLabels();
     }
 
@@ -61,8 +61,7 @@ public class ScoreManager : MonoBehaviour
 
     public void setHighScore(int scoreToSet)
     {
-		int
-			existingScore = getHighScore();
+		int existingScore = getHighScore();
 		existingScore = Mathf.Max(existingScore, scoreToSet);
 		PlayerPrefs.SetInt ("HSRapidFall", existingScore);
 		//Report score to the leaderboard.
@@ -91,7 +90,7 @@ public class ScoreManager : MonoBehaviour
         multiplierLable.gameObject.SetActive(false);
         if (multiplier > 1)
         {
-            multiplierLable.text = "+" + (multiplier);
+            multiplierLable.text = "+" + multiplier;
             multiplierLable.gameObject.SetActive(true);
         }
         else

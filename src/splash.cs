@@ -11,7 +11,7 @@ public class splash : MonoBehaviour, IPooledObject {
         {
             Color newColor = PlatformMaterialHolder.instance.getCurrentColor();
             newColor.a = 1f;
-            gameObject.transform.GetComponent<SpriteRenderer>().color = (newColor);
+            gameObject.transform.GetComponent<SpriteRenderer>().color = newColor;
         }
 
         
@@ -23,7 +23,7 @@ public class splash : MonoBehaviour, IPooledObject {
         {
             Color newColor = PlatformMaterialHolder.instance.getCurrentColor();
             newColor.a = 1f;
-            gameObject.transform.GetComponent<SpriteRenderer>().color = (newColor);
+            gameObject.transform.GetComponent<SpriteRenderer>().color = newColor;
         }
 
         
@@ -34,7 +34,7 @@ public class splash : MonoBehaviour, IPooledObject {
     {
         Color newColor = PlatformMaterialHolder.instance.getCurrentColor();
         newColor.a = 1f;
-        gameObject.transform.GetComponent<SpriteRenderer>().color = (newColor);
+        gameObject.transform.GetComponent<SpriteRenderer>().color = newColor;
         gameObject.SetActive(false);
 		
 	}
