@@ -7,11 +7,11 @@ using UnityEngine.Video;
 using Xunit;
 
 // One class: its tests run one at a time, as the engine's state is shared.
-public class JobTests
+public class GameScriptsTests
 {
 	const string Advert = "ios-url+Other Game+video-url+android-url+";
 
-	public JobTests()
+	public GameScriptsTests()
 	{
 		Engine.Reset();
 		Engine.RegisterScene("Next", () => { });
